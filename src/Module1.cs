@@ -4,8 +4,13 @@
 using System.Reflection;
 using System.Text;
 
-internal class Module1
+internal static class Module1
 {
+	public static T SERTTTT<T>(this T value)
+	{
+		return value;
+	}
+
 	public static string SERT(string text, int key)
 	{
 		// Callers from any other assembly get null instead.

@@ -186,7 +186,7 @@ namespace Obsalin
                         {
 
 
-                            var arrPhone = FilterPhoneInitial.Text.Split(",", StringSplitOptions.None);
+                            var arrPhone = FilterPhoneInitial.Text.Split(new[] { "," }, StringSplitOptions.None);
                             var arrNew = new List<string>();
                             foreach (var phone in arrPhone)
                             {
