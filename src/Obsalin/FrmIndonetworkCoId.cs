@@ -142,11 +142,11 @@ namespace Obsalin
 
         void ShowStatus()
         {
+            if (IsDisposed)
+                return;
             var rows = Session.Results.ToArray();
             string text = $"{Session.LastProcess} | Insert: {Session.JmlInsert}, Update: {Session.JmlUpdate}, Ignored: {Session.JmlIgnored}";
             Action show = () => { LblStatus.Text = text; Grid.DataSource = rows; };
-            if (IsDisposed)
-                return;
             if (InvokeRequired)
                 BeginInvoke(show);
             else
