@@ -67,6 +67,7 @@ namespace Obsalin
                         web.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(cfg.Username + ":" + cfg.Password.DecryptRSA("")));
                     var initials = cfg.FilterPhoneInitial.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     string prefix = StringHelper.GetBetween(cfg.PhoneFormat, "(+62) ", "000");
+                    var blocked = cfg.FilterUrls.Split('\n').Select(url => url.Trim()).Where(url => url != "").ToArray();
                     while (Running)
                     {
                         await Wait(cfg.IntervalListMin, cfg.IntervalListMax, "Get list page " + Session.Page);
@@ -77,7 +78,7 @@ namespace Obsalin
                         {
                             if (Running == false)
                                 break;
-                            if (cfg.FilterUrls.Split('\n').Any(url => url.Trim() != "" && item.Url.Contains(url.Trim())))
+                            if (blocked.Any(item.Url.Contains))
                             {
                                 Ignore("Blocked url " + item.Url);
                                 continue;
