@@ -12,7 +12,7 @@ namespace Obsalin
 {
     public static class IndonetworkSite
     {
-        public static HttpListener Start(string prefix)
+        public static void Start(string prefix)
         {
             var site = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(new Uri(typeof(IndonetworkSite).Assembly.CodeBase).LocalPath), "site.json")));
             var listener = new HttpListener();
@@ -23,7 +23,6 @@ namespace Obsalin
                 while (listener.IsListening)
                     Answer(listener.GetContext(), site, prefix);
             });
-            return listener;
         }
 
         static void Answer(HttpListenerContext context, JObject site, string prefix)

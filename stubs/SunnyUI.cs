@@ -5,7 +5,7 @@ namespace Sunny.UI
 {
     public class UIEditForm : Form
     {
-        protected Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+        protected Button btnOK = new Button { Text = "OK", Dock = DockStyle.Right };
         protected Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
 
         public UIEditForm()
@@ -15,6 +15,8 @@ namespace Sunny.UI
             Controls.Add(bar);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
+            // OK closes the dialog after the form's own handlers, unless they chose a result.
+            Load += (s, e) => btnOK.Click += (o, a) => { if (DialogResult == DialogResult.None) DialogResult = DialogResult.OK; };
         }
     }
 

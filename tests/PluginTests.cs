@@ -95,16 +95,17 @@ public class PluginTests
         Assert.StartsWith("0812", preview);
         Assert.Contains("0856", preview);
 
-        var console = new StringWriter();
-        Console.SetOut(console);
+        Field<Button>(form, "BtnReset").PerformClick();
+        Assert.Equal("", Field<ComboBox>(form, "PhoneFormat").Text);
+
         Field<TextBox>(form, "IntervalListMin").Text = "3";
         Field<TextBox>(form, "IntervalNextPageMin").Text = "";
+        string error = null;
+        form.BeginInvoke(new Action(() => { var box = Application.OpenForms.Cast<Form>().Last(); error = box.Text; box.Close(); }));
         Field<Button>(form, "btnOK").PerformClick();
-        Assert.Equal((3, 1), (session.Cfg.IntervalListMin, session.Cfg.IntervalNextPageMin));
-        Assert.Contains("[IndonetworkCoIdScraper] btnOK_Click(error on 3)", console.ToString());
-
-        Field<Button>(form, "BtnReset").PerformClick();
-        Assert.Equal(("1", ""), (Field<TextBox>(form, "IntervalListMin").Text, Field<ComboBox>(form, "PhoneFormat").Text));
+        Assert.Equal(("Options", DialogResult.Cancel), (error, form.DialogResult));
+        form.Close();
+        Assert.Equal(1, session.Cfg.IntervalListMin);
     }
 
     [Fact]

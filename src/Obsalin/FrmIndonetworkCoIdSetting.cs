@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
+using Newtonsoft.Json;
 
 namespace Obsalin
 {
@@ -63,7 +65,8 @@ namespace Obsalin
 
         private void FrmIndonetworkCoIdSetting_Load(object sender, EventArgs e)
         {
-
+            var saved = JsonConvert.SerializeObject(Session.Cfg);
+            FormClosed += (s, a) => { if (DialogResult != DialogResult.OK) JsonConvert.PopulateObject(saved, Session.Cfg); };
             SetCfg(Session.Cfg);
             SdhInit = true;
             SetFilterPhoneInitial();
@@ -109,12 +112,14 @@ namespace Obsalin
                 Session.Cfg.FilterUrls = FilterUrls.Text;
 
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception exp)
             {
                 string lbltxt = $"btnOK_Click(error on {lineNumber}) - {exp.Message}";
                 App.Debug(lbltxt, "IndonetworkCoIdScraper");
+                DialogResult = DialogResult.Cancel;
+                MessageBox.Show(this, exp.Message, Text);
             }
         }
 
