@@ -18,17 +18,17 @@ namespace Obsalin
             LblInterval = new UILabel();
             LblIntervalList = new UILabel();
             IntervalListMin = new UITextBox();
-            uiLabel11 = new UILabel();
+            LblTo1 = new UILabel();
             IntervalListMax = new UITextBox();
             LblSecond1 = new UILabel();
             LblIntervalNextPage = new UILabel();
             IntervalNextPageMin = new UITextBox();
-            uiLabel7 = new UILabel();
+            LblTo2 = new UILabel();
             IntervalNextPageMax = new UITextBox();
             LblSecond2 = new UILabel();
             LblIntervalDetail = new UILabel();
             IntervalDetailMin = new UITextBox();
-            uiLabel1 = new UILabel();
+            LblTo3 = new UILabel();
             IntervalDetailMax = new UITextBox();
             LblSecond3 = new UILabel();
             LblOptions = new UILabel();
@@ -45,9 +45,9 @@ namespace Obsalin
             Tab1.SetBounds(8, 8, 464, 352);
             Tab1.Controls.AddRange(new Control[] { TabOptions, TabFilters });
             TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password,
-                LblInterval, LblIntervalList, IntervalListMin, uiLabel11, IntervalListMax, LblSecond1,
-                LblIntervalNextPage, IntervalNextPageMin, uiLabel7, IntervalNextPageMax, LblSecond2,
-                LblIntervalDetail, IntervalDetailMin, uiLabel1, IntervalDetailMax, LblSecond3,
+                LblInterval, LblIntervalList, IntervalListMin, LblTo1, IntervalListMax, LblSecond1,
+                LblIntervalNextPage, IntervalNextPageMin, LblTo2, IntervalNextPageMax, LblSecond2,
+                LblIntervalDetail, IntervalDetailMin, LblTo3, IntervalDetailMax, LblSecond3,
                 LblOptions, IsSaveOnlyHasPhone, BtnReset });
             TabFilters.Controls.AddRange(new Control[] { LblPhoneFormat, PhoneFormat, LblFilterPhoneInitial,
                 FilterPhoneInitial, FilterPhoneInitialInfo, LblFilterUrls, FilterUrls });
@@ -61,22 +61,22 @@ namespace Obsalin
             LblInterval.SetBounds(8, 100, 200, 23);
             LblIntervalList.SetBounds(24, 128, 110, 23);
             IntervalListMin.SetBounds(140, 128, 50, 23);
-            uiLabel11.SetBounds(194, 128, 14, 23);
+            LblTo1.SetBounds(194, 128, 14, 23);
             IntervalListMax.SetBounds(212, 128, 50, 23);
             LblSecond1.SetBounds(268, 128, 80, 23);
             LblIntervalNextPage.SetBounds(24, 156, 110, 23);
             IntervalNextPageMin.SetBounds(140, 156, 50, 23);
-            uiLabel7.SetBounds(194, 156, 14, 23);
+            LblTo2.SetBounds(194, 156, 14, 23);
             IntervalNextPageMax.SetBounds(212, 156, 50, 23);
             LblSecond2.SetBounds(268, 156, 80, 23);
             LblIntervalDetail.SetBounds(24, 184, 110, 23);
             IntervalDetailMin.SetBounds(140, 184, 50, 23);
-            uiLabel1.SetBounds(194, 184, 14, 23);
+            LblTo3.SetBounds(194, 184, 14, 23);
             IntervalDetailMax.SetBounds(212, 184, 50, 23);
             LblSecond3.SetBounds(268, 184, 80, 23);
-            uiLabel11.Text = "-";
-            uiLabel7.Text = "-";
-            uiLabel1.Text = "-";
+            LblTo1.Text = "-";
+            LblTo2.Text = "-";
+            LblTo3.Text = "-";
             LblOptions.SetBounds(8, 220, 200, 23);
             IsSaveOnlyHasPhone.SetBounds(24, 248, 300, 23);
             BtnReset.SetBounds(24, 284, 160, 28);
