@@ -74,8 +74,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var def = new AppSettings();
-            SetCfg(def);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -116,8 +115,7 @@ namespace Obsalin
             }
             catch (Exception exp)
             {
-                string lbltxt = $"btnOK_Click(error on {lineNumber}) - {exp.Message}";
-                App.Debug(lbltxt, "IndonetworkCoIdScraper");
+                App.Debug($"btnOK_Click(error on {lineNumber}) - {exp.Message}", "IndonetworkCoIdScraper");
                 DialogResult = DialogResult.Cancel;
                 MessageBox.Show(this, exp.Message, Text);
             }
