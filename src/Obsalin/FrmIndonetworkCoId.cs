@@ -65,8 +65,8 @@ namespace Obsalin
                 {
                     if (string.IsNullOrEmpty(cfg.Username) == false)
                         web.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(cfg.Username + ":" + cfg.Password.DecryptRSA("")));
-                    var initials = cfg.FilterPhoneInitial.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     string prefix = StringHelper.GetBetween(cfg.PhoneFormat, "(+62) ", "000");
+                    var initials = cfg.FilterPhoneInitial.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries).Select(i => prefix + i.Trim()).ToArray();
                     var blocked = cfg.FilterUrls.Split('\n').Select(url => url.Trim()).Where(url => url != "").ToArray();
                     while (Running)
                     {
@@ -87,7 +87,7 @@ namespace Obsalin
                             await Wait(cfg.IntervalDetailMin, cfg.IntervalDetailMax, "Get detail " + item.Url);
                             var user = JsonConvert.DeserializeObject<IndonetworkUser>(web.DownloadString(site + "api/users/" + id));
                             string phone = FormatPhone(user.data.phone ?? "", cfg.PhoneFormat);
-                            if ((cfg.IsSaveOnlyHasPhone && phone == "") || (initials.Length > 0 && initials.Any(i => phone.StartsWith(prefix + i.Trim())) == false))
+                            if ((cfg.IsSaveOnlyHasPhone && phone == "") || (initials.Length > 0 && initials.Any(phone.StartsWith) == false))
                             {
                                 Ignore("Ignored " + item.Name);
                                 continue;
